@@ -1,12 +1,10 @@
 using AutoMapper;
 using ECommerce.Core.Dtos;
 using ECommerce.Data.UnitOfWorks;
-using ECommerce.Entity.DTOs.Categories;
 using ECommerce.Entity.DTOs.Languages;
 using ECommerce.Entity.Entities;
 using ECommerce.Entity.Enums;
 using ECommerce.Service.Extensions;
-using ECommerce.Service.Filters;
 using ECommerce.Service.Helpers.Images;
 using ECommerce.Service.Services.Abtractions;
 using Microsoft.AspNetCore.Http;

@@ -4,7 +4,6 @@ using ECommerce.Data.UnitOfWorks;
 using ECommerce.Entity.DTOs.Menus;
 using ECommerce.Entity.Entities;
 using ECommerce.Service.Extensions;
-using ECommerce.Service.Filters;
 using ECommerce.Service.Helpers.Images;
 using ECommerce.Service.Services.Abtractions;
 using Microsoft.AspNetCore.Http;

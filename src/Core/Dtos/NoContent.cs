@@ -1,0 +1,6 @@
+namespace ECommerce.Core.Dtos
+{
+    public class NoContent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ECommerce.Entity.DTOs.Image
+{
+    public class ImageUploadedDto
+    {
+        public string FullName { get; set; } = null!;
+    }
+}

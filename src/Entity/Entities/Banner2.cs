@@ -1,0 +1,28 @@
+using ECommerce.Core.Entities;
+
+namespace ECommerce.Entity.Entities
+{
+    public class Banner2 : EntityBase
+    {
+        public Banner2()
+        {
+        }
+
+        public Banner2(int rank, string? lang, string? title, string? description, string? link, string? imgUrl)
+        {
+            Rank = rank;
+            Lang = lang;
+            Title = title;
+            Description = description;
+            Link = link;
+            ImgUrl = imgUrl;
+        }
+
+        public int Rank { get; set; }
+        public string? Lang { get; set; }
+        public string? Title { get; set; }
+        public string? Description { get; set; }
+        public string? Link { get; set; }
+        public string? ImgUrl { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ECommerce.Entity.Enums
+{
+    public enum ImageType
+    {
+        Post,
+        Product,
+        BackPage,
+        Language,
+        Timeline,
+        Slider
+    }
+}
