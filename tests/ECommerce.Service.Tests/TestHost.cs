@@ -1,8 +1,10 @@
+using ECommerce.Core.Entities;
 using ECommerce.Data.Context;
 using ECommerce.Service.Extensions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
@@ -61,6 +63,16 @@ namespace ECommerce.Service.Tests
             var full = System.IO.Path.Combine(WebRoot, "images", path);
             using var codec = SKCodec.Create(full);
             return (full, codec.Info.Width, codec.Info.Height);
+        }
+
+        /// <summary>
+        /// The row is still stored, flagged deleted by the signed-in user.
+        /// </summary>
+        public void AssertSoftDeleted<T>(Guid id) where T : EntityBase
+        {
+            var row = Get<AppDbContext>().Set<T>().AsNoTracking().Single(x => x.Id == id);
+            Assert.True(row.IsDeleted);
+            Assert.Equal(Email, row.DeletedBy);
         }
 
         public static IFormFile Photo(string fileName = "photo.png")
