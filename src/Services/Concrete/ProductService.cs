@@ -180,7 +180,6 @@ namespace ECommerce.Service.Services.Concrete
         {
             int sayi = 100;
             string userEmail = _user.GetLoggedInEmail();
-            decimal? indirim = null;
             var product = await _unitOfWork.GetRepository<Product>().GetAsync(r => r.Id == updateDto.Id);
 
             if (product is null)
@@ -188,8 +187,8 @@ namespace ECommerce.Service.Services.Concrete
                 return Response<NoContent>.Fail("İlgili kayıt bulunamadı", 404);
             }
 
-            // The Discount flag set here reaches the entity only through the mapping below, so it
-            // has to be set before that call.
+            // The Discount flag and the computed discount price or rate set here reach the entity
+            // only through the mapping below, so they have to be set before that call.
             if (updateDto.DiscountRate != null)
             {
                 updateDto.Discount = true;
@@ -198,7 +197,7 @@ namespace ECommerce.Service.Services.Concrete
                 decimal? indirimli = updateDto.Price * discount;
                 decimal? indirimliFiyat = indirimli / sayi;
                 decimal? indirimsizFiyat = price - indirimliFiyat;
-                indirim = indirimsizFiyat;
+                updateDto.DiscountPrice = indirimsizFiyat;
             }
 
             else if (updateDto.DiscountPrice != null)
@@ -209,7 +208,7 @@ namespace ECommerce.Service.Services.Concrete
                 decimal? indirimliFiyat = indirimli * sayi;
                 decimal? price = updateDto.Price;
                 decimal? indirimorani = (indirimliFiyat / price);
-                indirim = Convert.ToInt32(indirimorani);
+                updateDto.DiscountRate = Convert.ToInt32(indirimorani);
             }
 
             else updateDto.Discount = false;
