@@ -31,6 +31,7 @@ namespace ECommerce.Service.Extensions
             services.AddScoped<IBanner2Service, Banner2Service>();
             services.AddScoped<IBottomBannerService, BottomBannerService>();
             services.AddScoped<IContactService, ContactService>();
+            services.AddScoped<IDocumentService, DocumentService>();
             services.AddScoped<ILanguageService, LanguageService>();
             services.AddScoped<IMenuService, MenuService>();
             services.AddScoped<IMenuSubService, MenuSubService>();
