@@ -7,6 +7,7 @@ using FluentValidation;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Nest;
 using System.Reflection;
 
 namespace ECommerce.Service.Extensions
@@ -23,6 +24,7 @@ namespace ECommerce.Service.Extensions
             services.AddScoped<IImageHelper, ImageHelper>();
             services.AddAutoMapper(assembly);
             services.AddValidatorsFromAssembly(assembly);
+            services.AddSingleton<IElasticClient>(_ => new ElasticClient(new ConnectionSettings(new Uri(configuration["ElasticSearch:Url"]!))));
 
             services.AddScoped<IAboutService, AboutService>();
             services.AddScoped<IAboutCategoryService, AboutCategoryService>();
@@ -32,6 +34,7 @@ namespace ECommerce.Service.Extensions
             services.AddScoped<IBottomBannerService, BottomBannerService>();
             services.AddScoped<IContactService, ContactService>();
             services.AddScoped<IDocumentService, DocumentService>();
+            services.AddScoped<IElasticSearchService, ElasticSearchService>();
             services.AddScoped<ILanguageService, LanguageService>();
             services.AddScoped<IMenuService, MenuService>();
             services.AddScoped<IMenuSubService, MenuSubService>();
