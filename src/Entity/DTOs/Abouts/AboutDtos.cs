@@ -27,16 +27,9 @@ namespace ECommerce.Entity.DTOs.Abouts
         public IFormFile? Photo { get; set; }
     }
 
-    public class AboutUpdateDto
+    public class AboutUpdateDto : AboutAddDto
     {
         public Guid Id { get; set; }
-        public Guid AboutCategoryId { get; set; }
-        public int Rank { get; set; }
-        public string? Lang { get; set; }
-        public string? Title { get; set; }
-        public string? Description { get; set; }
-        public string? Seo { get; set; }
-        public IFormFile? Photo { get; set; }
         public string? ImgUrl { get; set; }
     }
 }

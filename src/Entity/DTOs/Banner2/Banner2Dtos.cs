@@ -23,15 +23,9 @@ namespace ECommerce.Entity.DTOs.Banner2
         public IFormFile? Photo { get; set; }
     }
 
-    public class Banner2UpdateDto
+    public class Banner2UpdateDto : Banner2AddDto
     {
         public Guid Id { get; set; }
-        public int Rank { get; set; }
-        public string? Lang { get; set; }
-        public string? Title { get; set; }
-        public string? Description { get; set; }
-        public string? Link { get; set; }
-        public IFormFile? Photo { get; set; }
         public string? ImgUrl { get; set; }
     }
 }

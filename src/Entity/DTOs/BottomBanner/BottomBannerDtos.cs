@@ -23,15 +23,9 @@ namespace ECommerce.Entity.DTOs.BottomBanner
         public IFormFile? Photo { get; set; }
     }
 
-    public class BottomBannerUpdateDto
+    public class BottomBannerUpdateDto : BottomBannerAddDto
     {
         public Guid Id { get; set; }
-        public int Rank { get; set; }
-        public string? Lang { get; set; }
-        public string? Title { get; set; }
-        public string? Description { get; set; }
-        public string? Link { get; set; }
-        public IFormFile? Photo { get; set; }
         public string? ImgUrl { get; set; }
     }
 }

@@ -54,29 +54,9 @@ namespace ECommerce.Entity.DTOs.Products
         public IFormFile? Photo { get; set; }
     }
 
-    public class ProductUpdateDto
+    public class ProductUpdateDto : ProductAddDto
     {
         public Guid Id { get; set; }
-        public Guid ProductCategoryId { get; set; }
-        public int Rank { get; set; }
-        public string? Lang { get; set; }
-        public string? Title { get; set; }
-        public string? Description { get; set; }
-        public string? Weight { get; set; }
-        public string? Unit { get; set; }
-        public string? Barkod { get; set; }
-        public string? BillTitle { get; set; }
-        public decimal? Price { get; set; }
-        public int? DiscountRate { get; set; }
-        public decimal? DiscountPrice { get; set; }
-        public bool ProductNew { get; set; }
-        public bool ShippingFree { get; set; }
-        public string? MetaTitle { get; set; }
-        public string? MetaDescription { get; set; }
-        public bool HomeVisible { get; set; }
-        public string? MiniDesc { get; set; }
-        public bool Discount { get; set; }
-        public IFormFile? Photo { get; set; }
         public string? ImageUrl { get; set; }
     }
 

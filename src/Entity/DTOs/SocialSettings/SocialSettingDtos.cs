@@ -21,14 +21,8 @@ namespace ECommerce.Entity.DTOs.SocialSettings
         public string? Icon { get; set; }
     }
 
-    public class SocialSettingUpdateDto
+    public class SocialSettingUpdateDto : SocialSettingAddDto
     {
         public Guid Id { get; set; }
-        public int Rank { get; set; }
-        public string? Title { get; set; }
-        public string? IconTitle { get; set; }
-        public string? Desc { get; set; }
-        public string? Url { get; set; }
-        public string? Icon { get; set; }
     }
 }
