@@ -23,7 +23,8 @@ namespace ECommerce.Service.Tests
             Assert.Equal("About", (await service.GetByIdAsync(sub.Id)).Data!.Controller);
 
             await service.UpdateAsync(new MenuUpdateDto { Id = sub.Id, Rank = 3, Lang = "tr", Title = "Hakkımızda", Controller = "About", Actions = "Detail", IsSubMenu = true });
-            Assert.Equal(("Hakkımızda", "Detail"), ((await service.GetByIdAsync(sub.Id)).Data!.Title, (await service.GetByIdAsync(sub.Id)).Data!.Actions));
+            var updated = (await service.GetByIdAsync(sub.Id)).Data!;
+            Assert.Equal(("Hakkımızda", "Detail"), (updated.Title, updated.Actions));
 
             await service.DeleteAsync(sub.Id);
             host.AssertSoftDeleted<Menu>(sub.Id);
@@ -55,7 +56,8 @@ namespace ECommerce.Service.Tests
             Assert.Empty((await service.GetAllByCategoryIdAsync(services.Id, "tr")).Data!);
 
             await service.UpdateAsync(new MenuSubUpdateDto { Id = item.Id, MenuId = corporate.Id, Rank = 2, Lang = "tr", Title = "Değerlerimiz", Controller = "About", Actions = "Values" });
-            Assert.Equal((item.Id, "Values"), ((await service.GetBySeoAsync("degerlerimiz-tr")).Data!.Id, (await service.GetBySeoAsync("degerlerimiz-tr")).Data!.Actions));
+            var updated = (await service.GetBySeoAsync("degerlerimiz-tr")).Data!;
+            Assert.Equal((item.Id, "Values"), (updated.Id, updated.Actions));
 
             await service.DeleteAsync(item.Id);
             host.AssertSoftDeleted<MenuSub>(item.Id);

@@ -26,7 +26,8 @@ namespace ECommerce.Service.Tests
             Assert.Equal((null, null, false), (plain.DiscountPrice, plain.DiscountRate, plain.Discount));
             Assert.Equal(new[] { byPrice.Id, byRate.Id }, (await service.GetAllByBoxAsync()).Data!.Select(x => x.Id));
             Assert.StartsWith("product/", byRate.ImageUrl);
-            Assert.Equal((600, 300), (host.StoredImage(byRate.ImageUrl!).Width, host.StoredImage(byRate.ImageUrl!).Height));
+            var image = host.StoredImage(byRate.ImageUrl!);
+            Assert.Equal((600, 300), (image.Width, image.Height));
 
             await service.UpdateAsync(new ProductUpdateDto { Id = plain.Id, ProductCategoryId = category.Id, Lang = "tr", Title = "İndirimsiz", Price = 200, DiscountRate = 15, DiscountPrice = 1 });
             var updated = (await service.GetByIdAsync(plain.Id)).Data!;

@@ -22,7 +22,8 @@ namespace ECommerce.Service.Tests
             Assert.Null((await service.GetByIdAsync(contact.Id)).Data!.Phone2);
 
             await service.UpdateAsync(new ContactUpdateDto { Id = contact.Id, Address = "Ankara", Phone1 = "0312" });
-            Assert.Equal(("Ankara", null), ((await service.GetByIdAsync(contact.Id)).Data!.Address, (await service.GetByIdAsync(contact.Id)).Data!.Email1));
+            var updated = (await service.GetByIdAsync(contact.Id)).Data!;
+            Assert.Equal(("Ankara", null), (updated.Address, updated.Email1));
 
             await service.DeleteAsync(contact.Id);
             host.AssertSoftDeleted<Contact>(contact.Id);
@@ -38,7 +39,8 @@ namespace ECommerce.Service.Tests
             Assert.Equal(404, (await service.GetByNoneIdAsync()).StatusCode);
 
             var setting = (await service.CreateAsync(new SiteSettingAddDto { Title = "Site", MailHost = "mail.test.local", MailUser = "info", MailPasword = "secret", MailPort = 587 })).Data!;
-            Assert.Equal((setting.Id, 587), ((await service.GetByNoneIdAsync()).Data!.Id, (await service.GetByNoneIdAsync()).Data!.MailPort));
+            var single = (await service.GetByNoneIdAsync()).Data!;
+            Assert.Equal((setting.Id, 587), (single.Id, single.MailPort));
 
             await service.UpdateAsync(new SiteSettingUpdateDto { Id = setting.Id, Title = "Site 2", MailPasword = "changed", MailPort = 465 });
             var updated = (await service.GetByIdAsync(setting.Id)).Data!;
@@ -107,7 +109,8 @@ namespace ECommerce.Service.Tests
             Assert.Equal(5, (await service.GetByIdAsync(category.Id)).Data!.CatId);
 
             await service.UpdateAsync(new ProductCategoryUpdateDto { Id = category.Id, Lang = "tr", Title = "Amortisörler", Rank = 2, CatId = 6 });
-            Assert.Equal(("Amortisörler", 6), ((await service.GetByIdAsync(category.Id)).Data!.Title, (await service.GetByIdAsync(category.Id)).Data!.CatId));
+            var updated = (await service.GetByIdAsync(category.Id)).Data!;
+            Assert.Equal(("Amortisörler", 6), (updated.Title, updated.CatId));
 
             await service.DeleteAsync(category.Id);
             host.AssertSoftDeleted<ProductCategory>(category.Id);
