@@ -38,14 +38,14 @@ namespace ECommerce.Service.Tests
             var updated = (await service.GetBySeoAsync("biz-kimiz-tr")).Data!;
             Assert.Equal(3, updated.Rank);
             Assert.False(File.Exists(firstImage.Path));
-            Assert.StartsWith("slider/", updated.ImgUrl);
-            Assert.Equal(1660, host.StoredImage(updated.ImgUrl!).Width);
+            Assert.StartsWith("about/", updated.ImgUrl);
+            Assert.Equal(600, host.StoredImage(updated.ImgUrl!).Width);
 
             Assert.Equal(204, (await service.DeleteAsync(about.Id)).StatusCode);
             host.AssertSoftDeleted<About>(about.Id);
             Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
             Assert.Equal(2, (await service.GetAllAsync()).Data!.Count);
-            Assert.Equal(2, (await service.GetAllNoneAsync()).Data!.Count);
+            Assert.Equal(other.Id, Assert.Single((await service.GetAllNoneAsync()).Data!).Id);
             Assert.Equal(404, (await service.GetBySeoAsync("biz-kimiz-tr")).StatusCode);
         }
 
@@ -70,7 +70,7 @@ namespace ECommerce.Service.Tests
             host.AssertSoftDeleted<AboutCategory>(category.Id);
             Assert.Single((await service.GetAllNonDeletedAsync()).Data!);
             Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
-            Assert.Equal(2, (await service.GetAllNoneAsync()).Data!.Count);
+            Assert.Equal("Corporate", Assert.Single((await service.GetAllNoneAsync()).Data!).Title);
             Assert.Equal(404, (await service.GetByIdAsync(category.Id)).StatusCode);
         }
 

@@ -24,9 +24,11 @@ namespace ECommerce.Service.Tests
             Assert.Equal(5, pageOne.Count);
             var byId = (await service.GetAllAsync()).Select(x => x.Id).OrderByDescending(x => x.ToString().ToUpperInvariant(), StringComparer.Ordinal).ToList();
             Assert.Equal(byId.Skip(5).Take(5), pageTwo.Select(x => x.Id));
+            Assert.Equal(byId.AsEnumerable().Reverse().Take(5), (await service.GetAllAsync2(1, 5, true)).Select(x => x.Id));
 
             var paging = await service.GetAllByPagingAsync(1, 50);
             Assert.Equal((24, 20, 20), (paging.TotalCount, paging.PageSize, paging.AirSprings.Count));
+            Assert.Equal(new[] { "9", "10", "11" }, (await service.GetAllByPagingAsync(1, 3, true)).AirSprings.Select(x => x.OrderNo));
 
             Assert.Equal(created.Id, Assert.Single((await service.SearchAsync("Conti")).AirSprings).Id);
             Assert.Equal("10", Assert.Single((await service.SearchAsync("1R12")).AirSprings).OrderNo);

@@ -35,6 +35,7 @@ namespace ECommerce.Service.Tests
             await service.DeleteAsync(banner.Id);
             host.AssertSoftDeleted<Banner>(banner.Id);
             Assert.Equal(other.Id, Assert.Single((await service.GetAllNoneAsync()).Data!).Id);
+            Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
             Assert.Equal(2, (await service.GetAllAsync()).Data!.Count);
             Assert.True((await service.GetByIdAsync(banner.Id)).IsSuccessful);
         }
@@ -62,7 +63,7 @@ namespace ECommerce.Service.Tests
             await service.DeleteAsync(banner.Id);
             host.AssertSoftDeleted<Banner2>(banner.Id);
             Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
-            Assert.Single((await service.GetAllNoneAsync("en")).Data!);
+            Assert.Equal(other.Id, Assert.Single((await service.GetAllNoneAsync()).Data!).Id);
             Assert.Single((await service.GetAllAsync("tr")).Data!);
             Assert.Equal(404, (await service.GetByIdAsync(banner.Id)).StatusCode);
         }

@@ -32,7 +32,7 @@ namespace ECommerce.Service.Tests
             Assert.Single((await service.GetAllNonDeletedAsync()).Data!);
             Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
             Assert.Single((await service.GetAllAsync("tr")).Data!);
-            Assert.Equal(2, (await service.GetAllNoneAsync()).Data!.Count);
+            Assert.Equal(products.Id, Assert.Single((await service.GetAllNoneAsync()).Data!).Id);
             Assert.Equal(404, (await service.GetByIdAsync(sub.Id)).StatusCode);
         }
 
@@ -63,6 +63,7 @@ namespace ECommerce.Service.Tests
             host.AssertSoftDeleted<MenuSub>(item.Id);
             Assert.Empty((await service.GetAllByCategoryIdAsync(corporate.Id)).Data!);
             Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
+            Assert.Equal(other.Id, Assert.Single((await service.GetAllNoneAsync()).Data!).Id);
             Assert.Equal(2, (await service.GetAllAsync()).Data!.Count);
             Assert.Equal(404, (await service.GetBySeoAsync("degerlerimiz-tr")).StatusCode);
         }

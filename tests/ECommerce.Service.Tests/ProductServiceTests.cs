@@ -33,9 +33,12 @@ namespace ECommerce.Service.Tests
             var updated = (await service.GetByIdAsync(plain.Id)).Data!;
             Assert.Equal((170m, 15, true), (updated.DiscountPrice, updated.DiscountRate, updated.Discount));
 
-            await service.UpdateAsync(new ProductUpdateDto { Id = byRate.Id, ProductCategoryId = category.Id, Lang = "tr", Title = "Oranlı", Price = 200, DiscountPrice = 170 });
+            await service.UpdateAsync(new ProductUpdateDto { Id = byRate.Id, ProductCategoryId = category.Id, Lang = "tr", Title = "Oranlı", Price = 200, DiscountPrice = 170, Photo = TestHost.Photo() });
             updated = (await service.GetByIdAsync(byRate.Id)).Data!;
             Assert.Equal((170m, 15, true), (updated.DiscountPrice, updated.DiscountRate, updated.Discount));
+            Assert.False(File.Exists(image.Path));
+            Assert.StartsWith("product/", updated.ImageUrl);
+            Assert.Equal(600, host.StoredImage(updated.ImageUrl!).Width);
 
             await service.UpdateAsync(new ProductUpdateDto { Id = byPrice.Id, ProductCategoryId = category.Id, Lang = "tr", Title = "Fiyatlı", Price = 200 });
             Assert.False((await service.GetByIdAsync(byPrice.Id)).Data!.Discount);
@@ -60,6 +63,7 @@ namespace ECommerce.Service.Tests
             Assert.Equal("Körükler tr", (await service.GetByIdAsync(tr.Id, "tr")).Data!.ProductCategory!.Title);
             Assert.Equal(404, (await service.GetByIdAsync(tr.Id, "en")).StatusCode);
             Assert.Equal(2, (await service.GetAllNoneAsync()).Data!.Count);
+            Assert.Equal(tr.Id, Assert.Single((await service.GetAllNoneAsync("tr")).Data!).Id);
             host.AssertSoftDeleted<Entity.Entities.Product>(gone.Id);
         }
 

@@ -29,6 +29,7 @@ namespace ECommerce.Service.Tests
 
             Assert.True((await service.DeleteAsync(created.Data.Id)).IsSuccessful);
             Assert.Empty((await service.GetAllNoneAsync()).Data!);
+            Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
             Assert.Single((await service.GetAllAsync()).Data!);
         }
     }

@@ -90,7 +90,7 @@ public class AboutCategoryService : IAboutCategoryService
 
     public async Task<Response<List<AboutCategoryDto>>> GetAllNoneAsync()
     {
-        var datas = await _unitOfWork.GetRepository<AboutCategory>().GetAllAsync();
+        var datas = await _unitOfWork.GetRepository<AboutCategory>().GetAllAsync(r => r.IsDeleted == false);
         datas = datas.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
         return Response<List<AboutCategoryDto>>.Success(_mapper.Map<List<AboutCategoryDto>>(datas), 200);
     }

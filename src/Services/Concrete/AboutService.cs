@@ -111,9 +111,8 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<List<AboutDto>>> GetAllNoneAsync()
         {
-            // There is no filter at all, so deleted pages are included and AboutCategory is not
-            // loaded.
-            var aboutList = await _unitOfWork.GetRepository<About>().GetAllAsync();
+            // Deleted pages are left out, and AboutCategory is not loaded.
+            var aboutList = await _unitOfWork.GetRepository<About>().GetAllAsync(r => !r.IsDeleted);
             aboutList = aboutList.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
             return Response<List<AboutDto>>.Success(_mapper.Map<List<AboutDto>>(aboutList), 200);
@@ -121,7 +120,6 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<List<AboutDto>>> GetAllNoneAsync(string lang)
         {
-            // Unlike the overload without a language, this one skips soft-deleted pages.
             var aboutList = await _unitOfWork.GetRepository<About>().GetAllAsync(r => !r.IsDeleted && r.Lang == lang);
             aboutList = aboutList.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
@@ -170,9 +168,8 @@ namespace ECommerce.Service.Services.Concrete
                 // The old image file is removed before the replacement is uploaded, so a failed
                 // upload leaves the page pointing at a missing file.
                 _imageHelper.Delete(data.ImgUrl);
-                // Updated images go to the "slider" folder at 1660x625, not the size and folder
-                // used on create.
-                var imageResult = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Post, "slider", width: 1660, height: 625);
+                // Updated images go to the "about" folder at 600x300, as on create.
+                var imageResult = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Post, "about", width: 600, height: 300);
                 var image = new Image(imageResult.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Entity.Entities.Image>().AddAsync(image);
                 updateDto.ImgUrl = image.FileName;

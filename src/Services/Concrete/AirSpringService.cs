@@ -54,9 +54,8 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<List<AirSpringDto>> GetAllAsync2(int currentPage = 1, int pageSize = 3, bool isAscending = false)
         {
-            // The sort field is fixed to "Id" and descending, so the isAscending argument is never
-            // used.
-            var items = await _unitOfWork.GetRepository<Entity.Entities.AirSpring>().GetAllPaginationAsync("Id", currentPage, pageSize, false);
+            // The sort field is fixed to "Id"; the direction follows isAscending.
+            var items = await _unitOfWork.GetRepository<Entity.Entities.AirSpring>().GetAllPaginationAsync("Id", currentPage, pageSize, isAscending);
 
             return _mapper.Map<List<AirSpringDto>>(items);
         }
@@ -69,9 +68,8 @@ namespace ECommerce.Service.Services.Concrete
 
             // This counts every row with no IsDeleted filter.
             var itemCount = await _unitOfWork.GetRepository<Entity.Entities.AirSpring>().CountAsync();
-            // The sort is always descending by CreatedDate, while the DTO returns the caller's
-            // IsAscending value.
-            var items = await _unitOfWork.GetRepository<Entity.Entities.AirSpring>().GetAllPaginationAsync("CreatedDate", currentPage, pageSize, false);
+            // The sort is by CreatedDate, in the direction the caller asks for.
+            var items = await _unitOfWork.GetRepository<Entity.Entities.AirSpring>().GetAllPaginationAsync("CreatedDate", currentPage, pageSize, isAscending);
 
             return new AirSpringListDto()
             {

@@ -111,7 +111,7 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<List<Banner2Dto>>> GetAllNoneAsync()
         {
-            var banners = await _unitOfWork.GetRepository<Banner2>().GetAllAsync();
+            var banners = await _unitOfWork.GetRepository<Banner2>().GetAllAsync(r => r.IsDeleted == false);
             banners = banners.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
             return Response<List<Banner2Dto>>.Success(_mapper.Map<List<Banner2Dto>>(banners), 200);
         }

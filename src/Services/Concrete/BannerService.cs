@@ -111,9 +111,7 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<List<BannerDto>>> GetAllNoneAsync(string lang)
         {
-            // Despite the name, this has the same filter as GetAllAsync(lang), so deleted rows
-            // come back too.
-            var banners = await _unitOfWork.GetRepository<Banner>().GetAllAsync(r => r.Lang == lang);
+            var banners = await _unitOfWork.GetRepository<Banner>().GetAllAsync(r => r.IsDeleted == false && r.Lang == lang);
             banners = banners.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
             return Response<List<BannerDto>>.Success(_mapper.Map<List<BannerDto>>(banners), 200);
         }

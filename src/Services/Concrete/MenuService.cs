@@ -83,13 +83,9 @@ namespace ECommerce.Service.Services.Concrete
             return Response<List<MenuDto>>.Success(_mapper.Map<List<MenuDto>>(result), 200);
         }
 
-        /// <summary>
-        /// Despite the "None" in its name, this applies no IsDeleted filter and returns the same
-        /// set as GetAllAsync().
-        /// </summary>
         public async Task<Response<List<MenuDto>>> GetAllNoneAsync()
         {
-            var result = await _unitOfWork.GetRepository<Entity.Entities.Menu>().GetAllAsync();
+            var result = await _unitOfWork.GetRepository<Entity.Entities.Menu>().GetAllAsync(r => !r.IsDeleted);
             result = result.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
             return Response<List<MenuDto>>.Success(_mapper.Map<List<MenuDto>>(result), 200);
         }

@@ -105,12 +105,12 @@ public class MenuSubService : IMenuSubService
     }
 
     /// <summary>
-    /// Returns every entry, including soft-deleted ones, ordered by rank and then title.
+    /// Returns the live entries, ordered by rank and then title.
     /// </summary>
     public async Task<Response<List<MenuSubDto>>> GetAllNoneAsync()
     {
         var entity = await _unitOfWork.GetRepository<MenuSub>().
-            GetAllAsync();
+            GetAllAsync(r=> r.IsDeleted==false);
 
         entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
@@ -118,9 +118,6 @@ public class MenuSubService : IMenuSubService
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 
-    /// <summary>
-    /// Unlike the overload without a language, this one drops soft-deleted entries.
-    /// </summary>
     public async Task<Response<List<MenuSubDto>>> GetAllNoneAsync(string lang)
     {
         var entity = await _unitOfWork.GetRepository<MenuSub>().

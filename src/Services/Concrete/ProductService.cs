@@ -128,7 +128,7 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<List<ProductDto>>> GetAllNoneAsync(string lang)
         {
-            var products = await _unitOfWork.GetRepository<Product>().GetAllAsync(r => r.Lang == lang);
+            var products = await _unitOfWork.GetRepository<Product>().GetAllAsync(r => !r.IsDeleted && r.Lang == lang);
             products = products.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
             return Response<List<ProductDto>>.Success(_mapper.Map<List<ProductDto>>(products), 200);
         }
@@ -217,7 +217,7 @@ namespace ECommerce.Service.Services.Concrete
                 // The old file is removed before the new one is uploaded. If the upload throws,
                 // the product keeps an ImageUrl whose file is already gone.
                 _imageHelper.Delete(product.ImageUrl);
-                var uploadedImage = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Product, folderName: "slider", width: 1660, height: 625);
+                var uploadedImage = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Product, folderName: "product", width: 600, height: 300);
                 var hizmetImage = new ECommerce.Entity.Entities.Image(uploadedImage.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<ECommerce.Entity.Entities.Image>().AddAsync(hizmetImage);
                 updateDto.ImageUrl = hizmetImage.FileName;

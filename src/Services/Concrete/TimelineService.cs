@@ -95,7 +95,7 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<List<TimelineDto>>> GetAllNoneAsync(string lang)
         {
-            var timelines = await _unitOfWork.GetRepository<Timeline>().GetAllAsync(r => r.Lang == lang);
+            var timelines = await _unitOfWork.GetRepository<Timeline>().GetAllAsync(r => r.IsDeleted == false && r.Lang == lang);
             timelines = timelines.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
             return Response<List<TimelineDto>>.Success(_mapper.Map<List<TimelineDto>>(timelines), 200);
         }
