@@ -1,8 +1,8 @@
 // Stand-in for an Elasticsearch 7.x server: it answers only the requests that the service
 // layer's ElasticSearchService sends through NEST 7.17 (root info, index exists/create/delete,
 // index/get/delete of a document, bulk, count and search with match_all or multi_match), keeping
-// indices, their mappings and documents in memory. Text is matched the way the standard analyzer
-// splits it: lower-cased words of letters and digits.
+// indices and their documents in memory; the mappings sent on create are not kept. Text is
+// matched the way the standard analyzer splits it: lower-cased words of letters and digits.
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 
@@ -12,7 +12,6 @@ namespace ElasticSearchStub
     {
         private sealed class Index
         {
-            public JsonNode? Mappings { get; init; }
             public Dictionary<string, JsonNode> Documents { get; } = new();
         }
 
@@ -42,12 +41,11 @@ namespace ElasticSearchStub
 
             app.MapMethods("/{index}", new[] { "HEAD" }, (string index) => Results.StatusCode(indices.ContainsKey(index) ? 200 : 404));
 
-            app.MapPut("/{index}", async (string index, HttpRequest request) =>
+            app.MapPut("/{index}", (string index) =>
             {
                 if (indices.ContainsKey(index))
                     return Error(400, "resource_already_exists_exception", $"index [{index}] already exists", index);
-                var body = await ReadBody(request);
-                indices[index] = new Index { Mappings = body?["mappings"]?.DeepClone() };
+                indices[index] = new Index();
                 return Results.Json(new JsonObject { ["acknowledged"] = true, ["shards_acknowledged"] = true, ["index"] = index });
             });
 
