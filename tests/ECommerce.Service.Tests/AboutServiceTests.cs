@@ -40,6 +40,11 @@ namespace ECommerce.Service.Tests
             Assert.False(File.Exists(firstImage.Path));
             Assert.StartsWith("about/", updated.ImgUrl);
             Assert.Equal(600, host.StoredImage(updated.ImgUrl!).Width);
+            var placeholder = Path.Combine(host.WebRoot, "images", "default-img", "no_image.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(placeholder)!);
+            File.WriteAllText(placeholder, "");
+            await service.UpdateAsync(new AboutUpdateDto { Id = other.Id, AboutCategoryId = quality.Id, Rank = 1, Lang = "en", Title = "Quality Policy", ImgUrl = other.ImgUrl, Photo = TestHost.Photo() });
+            Assert.True(File.Exists(placeholder));
 
             Assert.Equal(204, (await service.DeleteAsync(about.Id)).StatusCode);
             host.AssertSoftDeleted<About>(about.Id);
@@ -72,6 +77,7 @@ namespace ECommerce.Service.Tests
             Assert.Empty((await service.GetAllNoneAsync("tr")).Data!);
             Assert.Equal("Corporate", Assert.Single((await service.GetAllNoneAsync()).Data!).Title);
             Assert.Equal(404, (await service.GetByIdAsync(category.Id)).StatusCode);
+            Assert.Equal(404, (await service.GetBySeoAsync("yonetim-tr")).StatusCode);
         }
 
         [Fact]

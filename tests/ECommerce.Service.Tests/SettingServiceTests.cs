@@ -29,6 +29,8 @@ namespace ECommerce.Service.Tests
             host.AssertSoftDeleted<Contact>(contact.Id);
             Assert.Empty((await service.GetAllNoneAsync()).Data!);
             Assert.Single((await service.GetAllAsync()).Data!);
+            var live = (await service.CreateAsync(new ContactAddDto { Address = "İzmir" })).Data!;
+            Assert.Equal(live.Id, (await service.GetByNoneIdAsync()).Data!.Id);
         }
 
         [Fact]
@@ -50,6 +52,8 @@ namespace ECommerce.Service.Tests
             host.AssertSoftDeleted<SiteSetting>(setting.Id);
             Assert.Empty((await service.GetAllNoneAsync()).Data!);
             Assert.Single((await service.GetAllAsync()).Data!);
+            var live = (await service.CreateAsync(new SiteSettingAddDto { Title = "Site 3" })).Data!;
+            Assert.Equal(live.Id, (await service.GetByNoneIdAsync()).Data!.Id);
         }
 
         [Fact]

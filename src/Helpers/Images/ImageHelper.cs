@@ -49,7 +49,8 @@ namespace ECommerce.Service.Helpers.Images
         public void Delete(string imageName)
         {
             var path = Path.Combine(_imagesRoot, imageName);
-            if (File.Exists(path))
+            // The placeholder that every row without a photo points at is shared, so it stays.
+            if (imageName != "default-img/no_image.jpg" && File.Exists(path))
                 File.Delete(path);
         }
     }

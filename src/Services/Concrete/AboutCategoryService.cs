@@ -127,7 +127,7 @@ public class AboutCategoryService : IAboutCategoryService
 
     public async Task<Response<AboutCategoryDto>> GetBySeoAsync(string seo)
     {
-        var result = await _unitOfWork.GetRepository<AboutCategory>().GetAsync(x => x.Seo == seo);
+        var result = await _unitOfWork.GetRepository<AboutCategory>().GetAsync(x => x.IsDeleted == false && x.Seo == seo);
 
         if (result is null)
         {

@@ -76,9 +76,8 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<ContactDto>> GetByNoneIdAsync()
         {
-            // Takes the first record from an unfiltered, unordered list, so with several records
-            // (including soft-deleted ones) which one is returned is not fixed.
-            var contact = (await _unitOfWork.GetRepository<Contact>().GetAllAsync()).FirstOrDefault();
+            // Takes the first live record; soft-deleted ones are skipped.
+            var contact = (await _unitOfWork.GetRepository<Contact>().GetAllAsync(r => r.IsDeleted == false)).FirstOrDefault();
             if (contact == null)
             {
                 return Response<ContactDto>.Fail("Veri bulunamadı", 404);

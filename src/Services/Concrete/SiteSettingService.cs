@@ -79,12 +79,11 @@ public class SiteSettingService : ISiteSettingService
     }
 
     /// <summary>
-    /// Returns the first stored record with no filter or ordering, so a deleted record can be
-    /// returned when it is first.
+    /// Returns the first live record; soft-deleted ones are skipped.
     /// </summary>
     public async Task<Response<SiteSettingDto>> GetByNoneIdAsync()
     {
-        var entity = (await _unitOfWork.GetRepository<SiteSetting>().GetAllAsync()).FirstOrDefault();
+        var entity = (await _unitOfWork.GetRepository<SiteSetting>().GetAllAsync(r => !r.IsDeleted)).FirstOrDefault();
         if (entity is null)
             return Response<SiteSettingDto>.Fail("Veri bulunamadı", 404); //Bulunamadı          
      
