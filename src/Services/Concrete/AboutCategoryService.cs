@@ -46,6 +46,7 @@ public class AboutCategoryService : IAboutCategoryService
         #endregion
 
         var result = new AboutCategory(addDto.Rank, addDto.Lang, addDto.Title, addDto.Description, addDto.Seo, addDto.CatId);
+        result.CreatedBy = userEmail;
         await _unitOfWork.GetRepository<AboutCategory>().AddAsync(result);
         await _unitOfWork.SaveAsync();
 

@@ -165,11 +165,10 @@ namespace ECommerce.Service.Services.Concrete
 
             if (updateDto.Photo != null)
             {
-                // The old image file is removed before the replacement is uploaded, so a failed
-                // upload leaves the page pointing at a missing file.
-                _imageHelper.Delete(data.ImgUrl);
                 // Updated images go to the "about" folder at 600x300, as on create.
                 var imageResult = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Post, "about", width: 600, height: 300);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(data.ImgUrl);
                 var image = new Image(imageResult.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Entity.Entities.Image>().AddAsync(image);
                 updateDto.ImgUrl = image.FileName;
@@ -194,9 +193,7 @@ namespace ECommerce.Service.Services.Concrete
         public async Task<Response<List<AboutDto>>> GetAllByCategoryIdAsync(Guid catId)
         {
             var aboutList = await _unitOfWork.GetRepository<About>().GetAllAsync(c => !c.IsDeleted && c.AboutCategoryId == catId, r => r.AboutCategory);
-            // All rows share one category, so the category-rank sort has no effect and the order
-            // is effectively by title.
-            aboutList = aboutList.OrderBy(e => e.AboutCategory.Rank).ThenBy(b => b.Title).ToList();
+            aboutList = aboutList.OrderBy(e => e.Rank).ThenBy(b => b.Title).ToList();
 
             return Response<List<AboutDto>>.Success(_mapper.Map<List<AboutDto>>(aboutList), 200);
         }
@@ -204,7 +201,7 @@ namespace ECommerce.Service.Services.Concrete
         public async Task<Response<List<AboutDto>>> GetAllByCategoryIdAsync(Guid catId, string lang)
         {
             var aboutList = await _unitOfWork.GetRepository<About>().GetAllAsync(c => !c.IsDeleted && c.AboutCategoryId == catId && c.Lang == lang, r => r.AboutCategory);
-            aboutList = aboutList.OrderBy(e => e.AboutCategory.Rank).ThenBy(b => b.Title).ToList();
+            aboutList = aboutList.OrderBy(e => e.Rank).ThenBy(b => b.Title).ToList();
 
             return Response<List<AboutDto>>.Success(_mapper.Map<List<AboutDto>>(aboutList), 200);
         }

@@ -152,10 +152,9 @@ namespace ECommerce.Service.Services.Concrete
 
             if (updateDto.Photo != null)
             {
-                // The old file is removed before the new upload. If the upload then fails, the
-                // banner still points at a file that no longer exists.
-                _imageHelper.Delete(banner2.ImgUrl);
                 ImageUploadedDto uploaded = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Post, "banner", 787, 300);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(banner2.ImgUrl);
                 Image img = new(uploaded.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(img);
                 // Setting ImgUrl on the DTO makes the mapping below carry the new path. Without a

@@ -140,10 +140,9 @@ namespace ECommerce.Service.Services.Concrete
 
             if(updateDto.Photo != null)
             {
-                // The old file is deleted first. If the following upload fails, ImgUrl keeps a
-                // path to a removed file.
-                _imageHelper.Delete(banner.ImgUrl);
                 ImageUploadedDto uploaded = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Post, "slider", 1660, 625);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(banner.ImgUrl);
                 Image img = new(uploaded.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(img);
                 // The new path goes through the DTO so that the mapping below writes it onto the

@@ -124,10 +124,9 @@ namespace ECommerce.Service.Services.Concrete
             }
             if (updateDto.Photo != null)
             {
-                // The old file is removed before the new upload, so if the upload or save fails
-                // the banner can point at a file that no longer exists.
-                _imageHelper.Delete(data.ImgUrl);
                 var imageUpload = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.BackPage, "bottom-banner", 1660, 625);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(data.ImgUrl);
                 Image image = new(imageUpload.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(image);
                 // Setting ImgUrl on the DTO lets the mapping below carry the new path; when no

@@ -36,9 +36,9 @@ namespace ECommerce.Service.Services.Concrete
         }
         public async Task<Response<ContactDto>> CreateAsync(ContactAddDto addDto)
         {
-            // The creator's e-mail is read but not passed to the Contact constructor.
             var userEmail = _user.GetLoggedInEmail();
             Contact contact = new Contact(addDto.Address, addDto.Phone1, addDto.Phone2, addDto.Email1, addDto.Email2, addDto.GoogleMapsCode);
+            contact.CreatedBy = userEmail;
             await _unitOfWork.GetRepository<Contact>().AddAsync(contact);
             await _unitOfWork.SaveAsync();
             return Response<ContactDto>.Success(_mapper.Map<ContactDto>(contact), 200);

@@ -103,10 +103,9 @@ namespace ECommerce.Service.Services.Concrete
             if (entity is null) return Response<NoContent>.Fail("İlgili kayıt bulunamadı", 404);
             if (updateDto.Photo != null)
             {
-                // The old icon file is removed before the upload, so a failed upload leaves the
-                // entry pointing at a deleted file.
-                _imageHelper.Delete(entity.IconUrl);
                 var imageUpload = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Language, "page-managment", width: 25, height: 14);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(entity.IconUrl);
                 Image image = new(imageUpload.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(image);
                 // Set on the DTO so the Map below copies the new path onto the entity. Without a

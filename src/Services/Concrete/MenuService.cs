@@ -43,6 +43,7 @@ namespace ECommerce.Service.Services.Concrete
             // Seo and the two kind flags. Reordering them would silently swap values of the same
             // type.
             Entity.Entities.Menu menu = new Entity.Entities.Menu(addDto.Rank,addDto.Lang, addDto.Title, addDto.Controller, addDto.Actions, addDto.Seo, addDto.IsSubMenu, addDto.IsProductMenu);
+            menu.CreatedBy = userEmail;
             await _unitOfWork.GetRepository<Entity.Entities.Menu>().AddAsync(menu);
             await _unitOfWork.SaveAsync();
             return Response<MenuDto>.Success(_mapper.Map<MenuDto>(menu), 200);

@@ -42,6 +42,7 @@ public class MenuSubService : IMenuSubService
         // is replaced.
         addDto.Seo = addDto.Title.Seo(addDto.Lang);
         var entity = new MenuSub(addDto.MenuId, addDto.Rank, addDto.Lang, addDto.Title, addDto.Controller, addDto.Actions, addDto.Seo);
+        entity.CreatedBy = userEmail;
         await _unitOfWork.GetRepository<MenuSub>().AddAsync(entity);
         await _unitOfWork.SaveAsync();
         var map = _mapper.Map<MenuSubDto>(entity);
@@ -184,9 +185,7 @@ public class MenuSubService : IMenuSubService
     {
         var entity = await _unitOfWork.GetRepository<MenuSub>().GetAllAsync(c=> c.IsDeleted==false && c.MenuId==catId,r=>r.Menu);
 
-        // All rows share one MenuId here, so Menu.Rank is equal for every row and the order comes
-        // from the title alone.
-        entity = entity.OrderBy(x => x.Menu.Rank).ThenBy(b => b.Title).ToList();
+        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
         var map=_mapper.Map<List<MenuSubDto>>(entity);
         return Response<List<MenuSubDto>>.Success(map, 200);
@@ -196,7 +195,7 @@ public class MenuSubService : IMenuSubService
     {
         var entity = await _unitOfWork.GetRepository<MenuSub>().GetAllAsync(c=> c.IsDeleted==false && c.MenuId==catId && c.Lang==lang,r=>r.Menu);
 
-        entity = entity.OrderBy(x => x.Menu.Rank).ThenBy(b => b.Title).ToList();
+        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
         var map=_mapper.Map<List<MenuSubDto>>(entity);
         return Response<List<MenuSubDto>>.Success(map, 200);

@@ -37,11 +37,10 @@ namespace ECommerce.Service.Services.Concrete
 
         public async Task<Response<ProductCategoryDto>> CreateAsync(ProductCategoryAddDto addDto)
         {
-            // The creator's email is read here, but this method does not store it on the new
-            // category.
             var email = _user.GetLoggedInEmail();
             var model = new ProductCategory(addDto.Lang, addDto.Title, addDto.Description,
                 addDto.MetaTitle, addDto.MetaDescription, addDto.Rank, addDto.Title2, addDto.CatId);
+            model.CreatedBy = email;
             await _unitOfWork.GetRepository<ProductCategory>().AddAsync(model);
             await _unitOfWork.SaveAsync();
             // The mapped result comes from the entity after SaveAsync, so it carries whatever

@@ -214,10 +214,9 @@ namespace ECommerce.Service.Services.Concrete
             else updateDto.Discount = false;
             if (updateDto.Photo != null)
             {
-                // The old file is removed before the new one is uploaded. If the upload throws,
-                // the product keeps an ImageUrl whose file is already gone.
-                _imageHelper.Delete(product.ImageUrl);
                 var uploadedImage = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Product, folderName: "product", width: 600, height: 300);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(product.ImageUrl);
                 var hizmetImage = new ECommerce.Entity.Entities.Image(uploadedImage.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<ECommerce.Entity.Entities.Image>().AddAsync(hizmetImage);
                 updateDto.ImageUrl = hizmetImage.FileName;

@@ -121,11 +121,10 @@ namespace ECommerce.Service.Services.Concrete
             }
             if (updateDto.Photo != null)
             {
-                // Runs only when a new photo is sent, and before the upload; the stored file for
-                // the old ImgUrl is removed first.
+                var imageUpload = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Timeline, "Timeline", 1660, 625);
+                // The old file is removed only once the new one is uploaded.
                 _imageHelper.Delete(existTimeline.ImgUrl);
 
-                var imageUpload = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Timeline, "Timeline", 1660, 625);
                 Image image = new(imageUpload.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(image);
                 // Set on the DTO before the mapping below so the new file name is copied onto the

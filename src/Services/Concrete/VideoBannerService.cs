@@ -122,10 +122,9 @@ namespace ECommerce.Service.Services.Concrete
             }
             if (updateDto.Photo != null)
             {
-                // The old file is removed before the new upload, so a failed upload leaves the
-                // banner pointing at a deleted file.
-                _imageHelper.Delete(entity.ImgUrl);
                 var imageUploaded = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, Entity.Enums.ImageType.Slider, "video", 1024, 1024);
+                // The old file is removed only once the new one is uploaded.
+                _imageHelper.Delete(entity.ImgUrl);
                 Image imageAdd = new(imageUploaded.FullName, updateDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(imageAdd);
                 // Set on the DTO so the mapping below copies the new path onto the entity.
