@@ -32,21 +32,21 @@ namespace ECommerce.Service.Services.Concrete
         }
         public async Task<Response<ProductDto>> CreateAsync(ProductAddDto addDto)
         {
-            int sayi = 100;
+            int percent = 100;
             string userEmail = _user.GetLoggedInEmail();
-            string pictureGallery;
-            int? discount = null;
-            decimal? price = null, indirim = null;
+            string imageUrl;
+            int? discountRate = null;
+            decimal? price = null, discountPrice = null;
             if (addDto.Photo != null)
             {
                 var uploadedImage = await _imageHelper.Upload(addDto.Title, addDto.Photo, ImageType.Product, folderName: "product", width: 600, height: 300);
-                var hizmetImage = new ECommerce.Entity.Entities.Image(uploadedImage.FullName, addDto.Photo.ContentType, userEmail);
+                var image = new ECommerce.Entity.Entities.Image(uploadedImage.FullName, addDto.Photo.ContentType, userEmail);
                 // The image row joins the same unit of work as the product, so the single
                 // SaveAsync below writes both together.
-                await _unitOfWork.GetRepository<ECommerce.Entity.Entities.Image>().AddAsync(hizmetImage);
-                pictureGallery = hizmetImage.FileName;
+                await _unitOfWork.GetRepository<ECommerce.Entity.Entities.Image>().AddAsync(image);
+                imageUrl = image.FileName;
             }
-            else pictureGallery = "default-img/no_image.jpg";
+            else imageUrl = "default-img/no_image.jpg";
 
             // When both DiscountRate and DiscountPrice are given, the rate wins and DiscountPrice
             // is recomputed from it. With neither given, the product is stored with no discount
@@ -54,35 +54,34 @@ namespace ECommerce.Service.Services.Concrete
             if (addDto.DiscountRate != null)
             {
                 addDto.Discount = true;
-                discount = addDto.DiscountRate;
+                discountRate = addDto.DiscountRate;
                 price = addDto.Price;
                 // Rate path, where the rate is a percentage of Price. For example Price 200 and
                 // rate 15 give 200 * 15 / 100 = 30 off, so the stored discounted price is 170. If
                 // Price is null, the lifted decimal math makes the result null.
-                decimal? indirimli = addDto.Price * discount;
-                decimal? indirimliFiyat = indirimli / sayi;
-                decimal? indirimsizFiyat = price - indirimliFiyat;
-                indirim = indirimsizFiyat;
+                decimal? scaledDiscount = addDto.Price * discountRate;
+                decimal? discountAmount = scaledDiscount / percent;
+                discountPrice = price - discountAmount;
             }
 
             else if (addDto.DiscountPrice != null)
             {
                 addDto.Discount = true;
-                indirim = addDto.DiscountPrice;
+                discountPrice = addDto.DiscountPrice;
                 // Price path, which derives the rate from the discounted price. For example Price
                 // 200 and DiscountPrice 170 give (200 - 170) * 100 / 200 = 15. A Price of 0 makes
                 // the decimal division throw DivideByZeroException.
-                decimal? indirimli = addDto.Price - addDto.DiscountPrice;
-                decimal? indirimliFiyat = indirimli * sayi;
+                decimal? discountAmount = addDto.Price - addDto.DiscountPrice;
+                decimal? scaledDiscount = discountAmount * percent;
                 price = addDto.Price;
-                decimal? indirimorani = (indirimliFiyat / price);
+                decimal? exactRate = (scaledDiscount / price);
                 // Convert.ToInt32 rounds to the nearest whole number, and exact halves go to the
                 // even neighbour, so 12.5 becomes 12. A null ratio comes in boxed as a null object
                 // and becomes 0.
-                discount = Convert.ToInt32(indirimorani);
+                discountRate = Convert.ToInt32(exactRate);
             }
             else addDto.Discount = false;
-            var product = new Product(addDto.ProductCategoryId, addDto.Rank, addDto.Lang, addDto.Title, addDto.Description, addDto.Weight, addDto.Unit, addDto.Barkod, addDto.BillTitle, addDto.Price, discount, indirim, addDto.ProductNew, addDto.ShippingFree, addDto.MetaTitle, addDto.MetaDescription, pictureGallery, addDto.HomeVisible, addDto.MiniDesc, addDto.Discount);
+            var product = new Product(addDto.ProductCategoryId, addDto.Rank, addDto.Lang, addDto.Title, addDto.Description, addDto.Weight, addDto.Unit, addDto.Barkod, addDto.BillTitle, addDto.Price, discountRate, discountPrice, addDto.ProductNew, addDto.ShippingFree, addDto.MetaTitle, addDto.MetaDescription, imageUrl, addDto.HomeVisible, addDto.MiniDesc, addDto.Discount);
             await _unitOfWork.GetRepository<Product>().AddAsync(product);
             await _unitOfWork.SaveAsync();
             return Response<ProductDto>.Success(_mapper.Map<ProductDto>(product), 200);
@@ -178,7 +177,7 @@ namespace ECommerce.Service.Services.Concrete
         }
         public async Task<Response<NoContent>> UpdateAsync(ProductUpdateDto updateDto)
         {
-            int sayi = 100;
+            int percent = 100;
             string userEmail = _user.GetLoggedInEmail();
             var product = await _unitOfWork.GetRepository<Product>().GetAsync(r => r.Id == updateDto.Id);
 
@@ -192,23 +191,18 @@ namespace ECommerce.Service.Services.Concrete
             if (updateDto.DiscountRate != null)
             {
                 updateDto.Discount = true;
-                var discount = updateDto.DiscountRate;
-                decimal? price = updateDto.Price;
-                decimal? indirimli = updateDto.Price * discount;
-                decimal? indirimliFiyat = indirimli / sayi;
-                decimal? indirimsizFiyat = price - indirimliFiyat;
-                updateDto.DiscountPrice = indirimsizFiyat;
+                decimal? scaledDiscount = updateDto.Price * updateDto.DiscountRate;
+                decimal? discountAmount = scaledDiscount / percent;
+                updateDto.DiscountPrice = updateDto.Price - discountAmount;
             }
 
             else if (updateDto.DiscountPrice != null)
             {
                 updateDto.Discount = true;
-                var discount = updateDto.DiscountPrice;
-                decimal? indirimli = updateDto.Price - updateDto.DiscountPrice;
-                decimal? indirimliFiyat = indirimli * sayi;
-                decimal? price = updateDto.Price;
-                decimal? indirimorani = (indirimliFiyat / price);
-                updateDto.DiscountRate = Convert.ToInt32(indirimorani);
+                decimal? discountAmount = updateDto.Price - updateDto.DiscountPrice;
+                decimal? scaledDiscount = discountAmount * percent;
+                decimal? exactRate = (scaledDiscount / updateDto.Price);
+                updateDto.DiscountRate = Convert.ToInt32(exactRate);
             }
 
             else updateDto.Discount = false;
@@ -217,9 +211,9 @@ namespace ECommerce.Service.Services.Concrete
                 var uploadedImage = await _imageHelper.Upload(updateDto.Title, updateDto.Photo, ImageType.Product, folderName: "product", width: 600, height: 300);
                 // The old file is removed only once the new one is uploaded.
                 _imageHelper.Delete(product.ImageUrl);
-                var hizmetImage = new ECommerce.Entity.Entities.Image(uploadedImage.FullName, updateDto.Photo.ContentType, userEmail);
-                await _unitOfWork.GetRepository<ECommerce.Entity.Entities.Image>().AddAsync(hizmetImage);
-                updateDto.ImageUrl = hizmetImage.FileName;
+                var image = new ECommerce.Entity.Entities.Image(uploadedImage.FullName, updateDto.Photo.ContentType, userEmail);
+                await _unitOfWork.GetRepository<ECommerce.Entity.Entities.Image>().AddAsync(image);
+                updateDto.ImageUrl = image.FileName;
             }
             // This copies the update DTO onto the tracked entity. Any field the DTO leaves null or
             // unset overwrites the stored value, as far as the mapping profile allows.
