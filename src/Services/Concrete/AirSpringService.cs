@@ -91,11 +91,11 @@ namespace ECommerce.Service.Services.Concrete
 
             // Skip is (page - 1) * size. For example, page 3 with size 20 skips 40 rows. Page 0 or
             // below gives a negative skip, which Skip treats as zero.
-            var _items = isAscending ? items.OrderBy(a => a.CreatedDate).Skip((currentPage - 1) * pageSize).Take(pageSize).ToList() : items.OrderByDescending(a => a.CreatedDate).Skip((currentPage - 1) * pageSize).Take(pageSize).ToList();
+            var pagedItems = isAscending ? items.OrderBy(a => a.CreatedDate).Skip((currentPage - 1) * pageSize).Take(pageSize).ToList() : items.OrderByDescending(a => a.CreatedDate).Skip((currentPage - 1) * pageSize).Take(pageSize).ToList();
 
             return new AirSpringListDto()
             {
-                AirSprings = _items,
+                AirSprings = pagedItems,
                 CurrentPage = currentPage,
                 PageSize = pageSize,
                 TotalCount = items.Count,

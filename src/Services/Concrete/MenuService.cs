@@ -67,9 +67,9 @@ namespace ECommerce.Service.Services.Concrete
         public async Task<Response<List<MenuDto>>> GetAllAsync()
         {
             var result = await _unitOfWork.GetRepository<Entity.Entities.Menu>().GetAllAsync();
-            // The second Rank key has no effect, so the order is Rank, then Title, as in the other
-            // listings. For example ranks 2 "B", 1 "Z", 1 "A" come out as 1 "A", 1 "Z", 2 "B".
-            result = result.OrderBy(x => x.Rank).ThenBy(c => c.Rank).ThenBy(b => b.Title).ToList(); 
+            // Ordered by Rank, then Title, as in the other listings. For example ranks 2 "B", 1 "Z",
+            // 1 "A" come out as 1 "A", 1 "Z", 2 "B".
+            result = result.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList(); 
             return Response<List<MenuDto>>.Success(_mapper.Map<List<MenuDto>>(result), 200);
         }
 

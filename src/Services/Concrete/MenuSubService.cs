@@ -75,19 +75,19 @@ public class MenuSubService : IMenuSubService
     /// </summary>
     public async Task<Response<List<MenuSubDto>>> GetAllAsync()
     {
-        var entity = await _unitOfWork.GetRepository<MenuSub>().
+        var entities = await _unitOfWork.GetRepository<MenuSub>().
             GetAllAsync(null,r => r.Menu);
 
         // Sorting by Menu.Rank needs the Menu navigation loaded, which is why it is included in
         // the query above. Entries are grouped by parent menu order, then by language, rank and
         // title.
-        entity = entity.OrderBy(x => x.Menu.Rank).
+        entities = entities.OrderBy(x => x.Menu.Rank).
             ThenBy(c => c.Lang).
             ThenBy(r => r.Rank).
             ThenBy(b => b.Title).
             ToList();
         
-        var map=_mapper.Map<List<MenuSubDto>>(entity);
+        var map=_mapper.Map<List<MenuSubDto>>(entities);
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 
@@ -96,12 +96,12 @@ public class MenuSubService : IMenuSubService
     /// </summary>
     public async Task<Response<List<MenuSubDto>>> GetAllAsync(string lang)
     {
-        var entity = await _unitOfWork.GetRepository<MenuSub>().
+        var entities = await _unitOfWork.GetRepository<MenuSub>().
             GetAllAsync(r => r.Lang == lang);
 
-        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
+        entities = entities.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
-        var map=_mapper.Map<List<MenuSubDto>>(entity);
+        var map=_mapper.Map<List<MenuSubDto>>(entities);
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 
@@ -110,23 +110,23 @@ public class MenuSubService : IMenuSubService
     /// </summary>
     public async Task<Response<List<MenuSubDto>>> GetAllNoneAsync()
     {
-        var entity = await _unitOfWork.GetRepository<MenuSub>().
+        var entities = await _unitOfWork.GetRepository<MenuSub>().
             GetAllAsync(r=> r.IsDeleted==false);
 
-        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
+        entities = entities.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
-        var map=_mapper.Map<List<MenuSubDto>>(entity);
+        var map=_mapper.Map<List<MenuSubDto>>(entities);
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 
     public async Task<Response<List<MenuSubDto>>> GetAllNoneAsync(string lang)
     {
-        var entity = await _unitOfWork.GetRepository<MenuSub>().
+        var entities = await _unitOfWork.GetRepository<MenuSub>().
             GetAllAsync(r=> r.IsDeleted==false && r.Lang==lang);
 
-        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
+        entities = entities.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
-        var map=_mapper.Map<List<MenuSubDto>>(entity);
+        var map=_mapper.Map<List<MenuSubDto>>(entities);
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 
@@ -166,38 +166,37 @@ public class MenuSubService : IMenuSubService
             return Response<NoContent>.Fail("İlgili kayıt bulunamadı", 404);
         }
 
-        // The update values are copied onto the loaded entity, so map and entity are the same
-        // instance.
-        var map = _mapper.Map(updateDto,entity);
+        // The update values are copied onto the loaded entity.
+        _mapper.Map(updateDto,entity);
 
         // The slug comes from the incoming title and language and is set after mapping, so a Seo
         // value in the update data never survives.
-        map.Seo = updateDto.Title.Seo(updateDto.Lang);
-        map.ModifiedDate = DateTime.Now;
-        map.ModifiedBy = userEmail;
+        entity.Seo = updateDto.Title.Seo(updateDto.Lang);
+        entity.ModifiedDate = DateTime.Now;
+        entity.ModifiedBy = userEmail;
 
-        await _unitOfWork.GetRepository<MenuSub>().UpdateAsync(map);
+        await _unitOfWork.GetRepository<MenuSub>().UpdateAsync(entity);
         await _unitOfWork.SaveAsync();
 
         return Response<NoContent>.Success(204);
     }
     public async Task<Response<List<MenuSubDto>>> GetAllByCategoryIdAsync(Guid catId)
     {
-        var entity = await _unitOfWork.GetRepository<MenuSub>().GetAllAsync(c=> c.IsDeleted==false && c.MenuId==catId,r=>r.Menu);
+        var entities = await _unitOfWork.GetRepository<MenuSub>().GetAllAsync(c=> c.IsDeleted==false && c.MenuId==catId,r=>r.Menu);
 
-        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
+        entities = entities.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
-        var map=_mapper.Map<List<MenuSubDto>>(entity);
+        var map=_mapper.Map<List<MenuSubDto>>(entities);
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 
     public async Task<Response<List<MenuSubDto>>> GetAllByCategoryIdAsync(Guid catId, string lang)
     {
-        var entity = await _unitOfWork.GetRepository<MenuSub>().GetAllAsync(c=> c.IsDeleted==false && c.MenuId==catId && c.Lang==lang,r=>r.Menu);
+        var entities = await _unitOfWork.GetRepository<MenuSub>().GetAllAsync(c=> c.IsDeleted==false && c.MenuId==catId && c.Lang==lang,r=>r.Menu);
 
-        entity = entity.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
+        entities = entities.OrderBy(x => x.Rank).ThenBy(b => b.Title).ToList();
 
-        var map=_mapper.Map<List<MenuSubDto>>(entity);
+        var map=_mapper.Map<List<MenuSubDto>>(entities);
         return Response<List<MenuSubDto>>.Success(map, 200);
     }
 }

@@ -39,7 +39,7 @@ namespace ECommerce.Service.Services.Concrete
         {
             var userEmail = _user.GetLoggedInEmail();
             // Used when no photo is uploaded, so every banner has an image path.
-            var image = "default-img/no_image.jpg";
+            var imgUrl = "default-img/no_image.jpg";
             if (addDto.Photo != null)
             {
                 var imageUploaded = await _imageHelper.Upload(addDto.Title, addDto.Photo, Entity.Enums.ImageType.Slider, "video", 1024, 1024);
@@ -47,9 +47,9 @@ namespace ECommerce.Service.Services.Concrete
                 // The image record and the banner are written by the same SaveAsync, so both are
                 // saved or neither.
                 await _unitOfWork.GetRepository<Image>().AddAsync(imageAdd);
-                image = imageAdd.FileName;
+                imgUrl = imageAdd.FileName;
             }
-            VideoBanner videoBanner = new(addDto.Rank, addDto.Lang, addDto.WarningTitle, addDto.Title, addDto.Description, addDto.YoutubeCode, image);
+            VideoBanner videoBanner = new(addDto.Rank, addDto.Lang, addDto.WarningTitle, addDto.Title, addDto.Description, addDto.YoutubeCode, imgUrl);
             await _unitOfWork.GetRepository<VideoBanner>().AddAsync(videoBanner);
             await _unitOfWork.SaveAsync();
             return Response<VideoBannerDto>.Success(_mapper.Map<VideoBannerDto>(videoBanner), 200);
