@@ -40,8 +40,8 @@ namespace ECommerce.Service.Services.Concrete
             {
                 // Photos are resized to 1660 x 625; the update path uses the same size, so change
                 // both together.
-                var response = await _imageHelper.Upload(addDto.Title, addDto.Photo, ImageType.Timeline, "Timeline", 1660, 625);
-                Image image = new(response.FullName, addDto.Photo.ContentType, userEmail);
+                var imageUpload = await _imageHelper.Upload(addDto.Title, addDto.Photo, ImageType.Timeline, "Timeline", 1660, 625);
+                Image image = new(imageUpload.FullName, addDto.Photo.ContentType, userEmail);
                 await _unitOfWork.GetRepository<Image>().AddAsync(image);
                 photoUrl = image.FileName;
             }
